@@ -1,0 +1,7 @@
+namespace Aldario.Common.IniFile
+{
+    public interface IIniFileEntry
+    {
+        string GetLine();
+    }
+}
