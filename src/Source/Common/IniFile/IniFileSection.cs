@@ -23,9 +23,9 @@ namespace Aldario.Common.IniFile
         {
             yield return "[" + Name + "]";
 
-            foreach (var line in Entries)
+            foreach (var entry in Entries)
             {
-                yield return line.GetLine();
+                yield return entry.GetLine();
             }
         }
 
